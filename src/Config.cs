@@ -50,7 +50,6 @@ public class Config : MonoBehaviour
 
 	public void ShowLeaderBoard(){
 
-		UpdateScore ();
 
 		PlayGamesPlatform.Instance.ShowLeaderboardUI ("LEADERBOARD_ID_PLACEHOLDER");
 	

@@ -189,7 +189,7 @@ public class EventHandler : SingeltonBase<EventHandler>
 		propertiesPanel.SetActive (false);
 
 		//Im Career Mode
-		if (SingletonForScripts<Refrences>.Instance.CareerMode && Variables.currentModeType == Variables.ModeType.CAREER) {
+		if (SingletonForScripts<Refrences>.Instance.CareerMode && Variables.currentModeType == Variables.ModeType.CAREERMODE) {
 			// CarDrive copies driveTime into timer on every entry, so this value sets the drive
 			// time for later drives in career mode.
 			Constants.driveTime = 40;

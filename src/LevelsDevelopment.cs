@@ -30,7 +30,7 @@ public class LevelsDevelopment : MonoBehaviour
             UserPrefs.currentLevel = -1;
             currentLevelData = Instantiate(freeModeData, Vector3.zero, Quaternion.identity) as GameObject;
         }
-        else if (SingletonForScripts<Refrences>.Instance.CareerMode && Variables.currentModeType == Variables.ModeType.LEVELS)
+        else if (SingletonForScripts<Refrences>.Instance.CareerMode && Variables.currentModeType == Variables.ModeType.CAREERMODE)
         {
             // currentLevel indexes allLevelsData directly, so it must be within 0..Length-1.
             currentLevelData = Instantiate(allLevelsData[UserPrefs.currentLevel], Vector3.zero, Quaternion.identity) as GameObject;

@@ -25,7 +25,7 @@ public class LevelsPreview : SingeltonBase<LevelsPreview>
             Destroy(previewCanvas);
             return;
         }
-        if (Variables.currentModeType == Variables.ModeType.LEVELS)
+        if (Variables.currentModeType == Variables.ModeType.CAREERMODE)
         {
             isPreviewStarted = false;
             mainCamera = Camera.main.transform;
@@ -38,7 +38,7 @@ public class LevelsPreview : SingeltonBase<LevelsPreview>
         {
             return;
         }
-        if (Variables.currentModeType == Variables.ModeType.LEVELS)
+        if (Variables.currentModeType == Variables.ModeType.CAREERMODE)
         {
             // Waits one second, which leaves time for the level data spawned in Start to assign
             // previewTarget.

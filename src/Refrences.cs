@@ -321,8 +321,7 @@ public class Refrences : SingletonForScripts<Refrences>
 				}
 				else
 				{
-					// Only the image branch clears this flag, and this file never sets it back to
-					// true.
+					// Only the image branch clears this flag; disableAlertImage sets it back.
 					Variables.effectAnimationCompleted = false;
 					randomNumber = Random.Range(0, SingeltonBase<EventHandler>.Instance.alertImages.Length);
 					SingeltonBase<EventHandler>.Instance.alertImages[randomNumber].SetActive(true);
@@ -338,6 +337,7 @@ public class Refrences : SingletonForScripts<Refrences>
 		// Hides the same image picked when Explode was triggered.
 		yield return new WaitForSeconds(0.917f);
 		SingeltonBase<EventHandler>.Instance.alertImages[index].SetActive(false);
+		Variables.effectAnimationCompleted = true;
 	}
 
 	private void emptyDestroyObjectText()
