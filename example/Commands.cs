@@ -71,11 +71,21 @@ public static class Commands
 		Say ("no method " + method + " on " + name);
 	}
 
+	static string At (Vector3 v) => string.Format (inv, "({0:0.##}, {1:0.##}, {2:0.##})", v.x, v.y, v.z);
+
 	static void Show ()
 	{
 		foreach (Text t in Object.FindObjectsOfType<Text> ())
 			if (t.gameObject.activeInHierarchy)
 				Say (t.name + ": " + t.text);
+		string shown = "on screen:";
+		foreach (Transform t in Object.FindObjectsOfType<Transform> ())
+			if (t.gameObject.activeInHierarchy && (t.GetComponent<Image> () || t.name.EndsWith ("(Clone)")))
+				shown += " " + t.name;
+		Say (shown);
+		GameObject goat = GameObject.FindWithTag ("Player") ?? GameObject.FindWithTag ("MenuPlayers");
+		Say ("goat at " + At (goat.transform.position) + " wears " + goat.GetComponentInChildren<Renderer> ()?.sharedMaterial?.name
+		+ ", camera at " + At (Camera.main.transform.position));
 		Say ("score " + UserPrefs.totalScore + " coins " + UserPrefs.totalCoins + " timeScale " + Time.timeScale.ToString (inv)
 		+ " state " + SingeltonBase<GameManager>.Instance.GetCurrentGameState () + " mode " + Variables.currentModeType);
 	}

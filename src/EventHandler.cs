@@ -406,10 +406,11 @@ public class EventHandler : SingeltonBase<EventHandler>
 
 		carDriveButton.SetActive (false);
 		carExitButton.SetActive (true);
-		// The player becomes kinematic and loses its collider before being parented, so physics
-		// neither moves it apart from the car nor collides it with the car.
+		// The player becomes kinematic and both lose their colliders before being parented, so
+		// physics neither moves it apart from the car nor collides it with the car.
 		playerRigidbody.isKinematic = true;
 		player.GetComponent<BoxCollider> ().enabled = false;
+		carToDrive.GetComponent<BoxCollider> ().enabled = false;
 		player.transform.parent = carToDrive.transform;
 		timer = Constants.driveTime;
 
@@ -713,6 +714,7 @@ public class EventHandler : SingeltonBase<EventHandler>
 
 	public void GoatTextures (int index)
 	{
+		Variables.selectedTextureIndex = index;
 		playerRenderer.material = GoatMaterial [index];
 		jetpackGoatRenderer.material = GoatMaterial [index];
 	}
@@ -738,12 +740,11 @@ public class EventHandler : SingeltonBase<EventHandler>
 	/// </summary>
 	public void AttachObject ()
 	{
-		boosterActive = true;
-		player.AddComponent<CharacterJoint> ();
-		CharacterJointSetup (player.GetComponent<CharacterJoint> ());
-
 		Rigidbody rb = CheckHumanInRange ();
 		if (rb) {
+			boosterActive = true;
+			player.AddComponent<CharacterJoint> ();
+			CharacterJointSetup (player.GetComponent<CharacterJoint> ());
 			player.GetComponent<CharacterJoint> ().connectedBody = rb;
 			AttachHumanButton.SetActive (false);
 			DeattachHumanButton.SetActive (true);
@@ -795,6 +796,7 @@ public class EventHandler : SingeltonBase<EventHandler>
 		// removes the broken joint.
 		player.GetComponent<CharacterJoint> ().breakForce = 0f;
 		DeattachHumanButton.SetActive (false);
+		AttachHumanButton.SetActive (true);
 		boosterActive = false;
 	}
 

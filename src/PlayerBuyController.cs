@@ -35,6 +35,14 @@ public class PlayerBuyController : MonoBehaviour
 		upgradePanel.SetActive(UserPrefs.playerUnlockArray[UserPrefs.playerID]);
 	}
 
+	public void OnPlayerButtonClick(int index)
+	{
+		SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
+		UserPrefs.playerID = index;
+		setBuyPanel();
+		setUpgradePanel();
+	}
+
 	/// <summary>
 	/// Opens the purchase confirmation only when the coins cover the price, as that dialog spends
 	/// them without checking.

@@ -220,7 +220,8 @@ public class Refrences : SingletonForScripts<Refrences>
 		{
 			Variables.currentMissionCount += hitPoints;
 			ShowTargetsCount();
-			if (Variables.currentMissionCount >= targetCount)
+			// The level ends once: points that land after it are counted but end nothing.
+			if (Variables.currentMissionCount >= targetCount && !Variables.isLevelComplete)
 			{
 				AnimationPlayCheck = true;
 				if ((bool)SingeltonBase<EventHandler>.Instance.carToDrive)

@@ -132,6 +132,19 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void DriveAgainAfterTimer ()
+	{
+		// The timer puts the goat out with the stick held; still in reach, it gets back in.
+		Play.Gameplay (Mode.FREEMODE);
+		Walk ("-1 0", "1.4");
+		// A career level before sets a longer drive time for later drives.
+		Play.Do ("click Hud CarDriveEnterCarButtonPress", "joystick 0 1", "wait " + (Constants.driveTime + 2), "joystick 0 0", "wait 0.5");
+		Assert.NotNull (Play.Find ("carDriveButton"));
+		Play.Do ("click Hud CarDriveEnterCarButtonPress", "wait 1.2");
+		Assert.Same (Play.Find ("Tractor").transform, Play.Find ("Goat").transform.parent);
+	}
+
+	[Fact]
 	public void FreeModeGift ()
 	{
 		Play.Gameplay (Mode.FREEMODE);
@@ -163,7 +176,8 @@ public class GameplayTests
 		Play.Gameplay (Mode.FREEMODE);
 		Walk ("0.5 1", "3.4");
 		Assert.NotNull (Play.Find ("jetPackPickUpButton"));
-		Play.Do ("click Hud JetPackButtonPress", "wait 1.1");
+		Play.Do ("click Hud GoatTextures 2", "click Hud JetPackButtonPress", "wait 1.1");
+		Assert.Same (Hud.GoatMaterial [2], Hud.jetpackGoatRenderer.sharedMaterial);
 		Assert.Null (Play.Find ("JetpackBooster"));
 		Assert.NotNull (Play.Find ("JetpackGoat"));
 		Assert.Equal ("19", Text ("sucideCountDown"));
@@ -218,9 +232,9 @@ public class GameplayTests
 		// Job 13: entering the locomotion state clears the blast's hit trigger.
 		Animator a = Play.Get<Animator> ("Goat");
 		Assert.True (a.GetBool ("RollUpHit"));
-		a.Play ("Locomotion");
+		Play.Do ("wait 1.5");
 		Assert.False (a.GetBool ("RollUpHit"));
-		Play.Do ("wait 3");
+		Play.Do ("wait 1.5");
 		Assert.Equal (1f, Time.timeScale);
 	}
 
@@ -228,6 +242,10 @@ public class GameplayTests
 	public void AttachRagdoll ()
 	{
 		Play.Gameplay (Mode.FREEMODE);
+		// Nobody within reach: nothing changes.
+		Play.Do ("click Hud AttachObject");
+		Assert.Null (Play.Find ("Goat").GetComponent<CharacterJoint> ());
+		Assert.False (Hud.boosterActive);
 		HitPedestrian ("5");
 		Walk ("1 0", "0.5");
 		Play.Do ("wait 2", "click Hud AttachObject");
@@ -240,10 +258,14 @@ public class GameplayTests
 		Assert.True (Vector3.Distance (offset, rag.position - goat.position) < 0.05f);
 		Play.Do ("click Hud DeattachObjectButtonPress", "wait 0.1");
 		Assert.Null (Play.Find ("DeattachHumanButton"));
+		Assert.NotNull (Play.Find ("AttachHumanButton"));
 		Assert.Null (goat.GetComponent<CharacterJoint> ());
 		Vector3 left = rag.position;
 		Walk ("0 -1", "1");
 		Assert.True (Vector3.Distance (left, rag.position) < 0.1f);
+		Walk ("0 1", "1");
+		Play.Do ("click Hud AttachObject");
+		Assert.NotNull (Play.Find ("DeattachHumanButton"));
 	}
 
 	[Fact]
@@ -386,6 +408,18 @@ public class GameplayTests
 		Walk ("-1 -0.47", "3.3");
 		Assert.Equal ("25/25", Text ("targetCountText"));
 		Assert.True (Variables.isLevelComplete);
+	}
+
+	[Fact]
+	public void LevelEndsOnce ()
+	{
+		// The vest's blast reaches the target, then the vest's own points land after it.
+		Career (0, Level.Humans);
+		Walk ("0.5 -1", "3.33");
+		Play.Do ("click Hud SucideJacketButtonPress");
+		Walk ("-1 0", "1.67");
+		Play.Do ("wait 20");
+		Assert.Single (Object.FindObjectsOfType<RateUsConfirmationListener> ());
 	}
 
 	[Theory]

@@ -9,7 +9,7 @@ using Xunit;
 /// </summary>
 public class MenuTests
 {
-	const string sel = "click PlayerSelection onBtnClick ";
+	const string sel = "click PlayerSelection onBtnClick ", pick = "click PlayerSelection OnPlayerButtonClick ";
 
 	static int Saved (string key) => PlayerPrefs.GetInt (key, -1);
 
@@ -70,8 +70,7 @@ public class MenuTests
 	public void Selection ()
 	{
 		Play.Menu ();
-		UserPrefs.playerID = 3;
-		string output = Play.Do (sel + "btn_FreeCoins", "wait 0.1", sel + "btn_Restore", "wait 0.1", sel + "btn_UnlockAll", "wait 0.1");
+		string output = Play.Do (pick + "3", sel + "btn_FreeCoins", "wait 0.1", sel + "btn_Restore", "wait 0.1", sel + "btn_UnlockAll", "wait 0.1");
 		Assert.Equal (Constants.FREE_COINS, Saved ("totalCoins"));
 		Assert.Equal (Constants.FREE_COINS.ToString (), Play.Get<Text> ("totalCoinsText").text);
 		Assert.Contains ("Restore: not purchased", output);
@@ -101,18 +100,21 @@ public class MenuTests
 		Assert.Equal (7, Saved ("totalCoins"));
 	}
 
-	// Job 17
+	// Job 17: too few coins opens no confirmation; free coins cover the price.
 	[Fact]
 	public void Buy ()
 	{
 		Play.Menu ();
-		UserPrefs.playerID = 2;
-		UserPrefs.totalCoins = 1200;
+		Play.Do (pick + "1", "click PlayerSelection OnBuyButtonClick");
+		Assert.Null (Play.Find ("PurchaseConfirmation"));
+		Assert.Equal ("500", Play.Get<Text> ("priceText").text);
+		for (int i = 0; i < 500 / Constants.FREE_COINS; i++)
+			Play.Do (sel + "btn_FreeCoins", "wait 0.1");
 		Play.Do ("click PlayerSelection OnBuyButtonClick", "click PurchaseConfirmation onBtnClickYes", "wait 0.1");
 		Assert.Null (Play.Find ("PurchaseConfirmation"));
-		Assert.Equal (200, Saved ("totalCoins"));
-		Assert.Equal ("1010", PlayerPrefs.GetString ("playerUnlockArray"));
-		Assert.Equal ("200", Play.Get<Text> ("totalCoinsText").text);
+		Assert.Equal (0, Saved ("totalCoins"));
+		Assert.Equal ("1100", PlayerPrefs.GetString ("playerUnlockArray"));
+		Assert.Equal ("0", Play.Get<Text> ("totalCoinsText").text);
 		Assert.NotNull (Play.Find ("upgradePanel"));
 		Assert.Null (Play.Find ("buyPanel"));
 		Assert.NotNull (Play.Find ("purchaseEffect"));
@@ -241,9 +243,8 @@ public class MenuTests
 	public void Balance (int coins, bool opens)
 	{
 		Play.Menu ();
-		UserPrefs.playerID = 2;
 		UserPrefs.totalCoins = coins;
-		Play.Do ("click PlayerSelection OnBuyButtonClick");
+		Play.Do (pick + "2", "click PlayerSelection OnBuyButtonClick");
 		Assert.Equal (opens, Play.Find ("PurchaseConfirmation") != null);
 		if (opens)
 			Play.Do ("click PurchaseConfirmation onBtnClickNo", "wait 0.1");

@@ -88,6 +88,7 @@ namespace UnityEngine.SceneManagement
 			Physics.Simulate(Time.deltaTime);
 			Each("Update");
 			foreach (var a in All<NavMeshAgent>()) a.Tick(Time.deltaTime);
+			foreach (var a in All<Animator>()) a.Tick();
 			foreach (var i in invokes.Where(i => i.due <= now + 1e-5).OrderBy(i => i.due).ToList())
 			{
 				invokes.Remove(i);

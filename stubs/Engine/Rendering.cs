@@ -81,14 +81,30 @@ namespace UnityEngine
 		public abstract void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex);
 	}
 
-	/// <summary>Keeps parameters; Play calls OnStateEnter of the behaviours added for that state.</summary>
+	/// <summary>Keeps parameters; Play calls OnStateEnter of the behaviours added for that state. The first
+	/// state a behaviour was added for is the default state: it is entered on the first frame and again when
+	/// a triggered animation ends, one clip length (1 s) after SetTrigger.</summary>
 	public class Animator : Behaviour
 	{
 		Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		Dictionary<string, List<StateMachineBehaviour>> states = new Dictionary<string, List<StateMachineBehaviour>>();
+		string defaultState;
+		double enterAt;
 
-		public void SetTrigger(string name) => bools[name] = true;
+		public void SetTrigger(string name)
+		{
+			bools[name] = true;
+			enterAt = PlayerLoop.now + 1.0;
+		}
+
+		internal void Tick()
+		{
+			if (!enabled || defaultState == null || PlayerLoop.now < enterAt) return;
+			enterAt = double.MaxValue;
+			Play(defaultState);
+		}
+
 		public void ResetTrigger(string name) => bools[name] = false;
 		public void SetBool(string name, bool value) => bools[name] = value;
 		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
@@ -97,6 +113,7 @@ namespace UnityEngine
 
 		public void AddBehaviour(string state, StateMachineBehaviour behaviour)
 		{
+			defaultState ??= state;
 			if (!states.TryGetValue(state, out var list)) states[state] = list = new List<StateMachineBehaviour>();
 			list.Add(behaviour);
 		}
