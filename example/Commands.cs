@@ -46,11 +46,11 @@ public static class Commands
 		System.Console.Out.WriteLine (text);
 	}
 
-	// The active scene object named name or name(Clone).
+	// The active scene object named name or name(Clone) (FindObjectsOfType finds active objects only).
 	public static GameObject Find (string name)
 	{
 		foreach (Transform t in Object.FindObjectsOfType<Transform> ())
-			if (t.gameObject.activeInHierarchy && (t.name == name || t.name == name + "(Clone)"))
+			if (t.name == name || t.name == name + "(Clone)")
 				return t.gameObject;
 		return null;
 	}
@@ -76,11 +76,10 @@ public static class Commands
 	static void Show ()
 	{
 		foreach (Text t in Object.FindObjectsOfType<Text> ())
-			if (t.gameObject.activeInHierarchy)
-				Say (t.name + ": " + t.text);
+			Say (t.name + ": " + t.text);
 		string shown = "on screen:";
 		foreach (Transform t in Object.FindObjectsOfType<Transform> ())
-			if (t.gameObject.activeInHierarchy && (t.GetComponent<Image> () || t.name.EndsWith ("(Clone)")))
+			if (t.GetComponent<Image> () || t.name.EndsWith ("(Clone)"))
 				shown += " " + t.name;
 		Say (shown);
 		GameObject goat = GameObject.FindWithTag ("Player") ?? GameObject.FindWithTag ("MenuPlayers");

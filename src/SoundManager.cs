@@ -23,7 +23,7 @@ public class SoundManager : SingeltonBase<SoundManager>
 		musicSource.loop = true;
 		musicSource.clip = Clip("MUSIC");
 		// The saved settings decide what starts muted.
-		soundSource.mute = vehicleSource.mute = runSource.mute = !UserPrefs.isSound;
+		SetSoundMute(!UserPrefs.isSound);
 		musicSource.mute = !UserPrefs.isMusic;
 		musicSource.Play();
 	}

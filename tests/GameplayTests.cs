@@ -6,7 +6,7 @@ using Mode = Variables.ModeType;
 using Level = Variables.LevelType;
 
 /// <summary>
-/// The gameplay scene's jobs (1 to 13 of JOBS.md), then the rules they rest on: the level target and
+/// Jobs 1 to 13 (the gameplay scene), then the rules they rest on: the level target and
 /// points bar, the gift selection and the tutorial chain.
 /// </summary>
 public class GameplayTests
