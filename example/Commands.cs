@@ -17,6 +17,7 @@ public static class Commands
 		try {
 			switch (a [0]) {
 			case "click":
+				PlayerLoop.Begin ();
 				Click (a [1], a [2], a.Length > 3 ? a [3] : null);
 				break;
 			case "open":
@@ -79,7 +80,7 @@ public static class Commands
 			Say (t.name + ": " + t.text);
 		string shown = "on screen:";
 		foreach (Transform t in Object.FindObjectsOfType<Transform> ())
-			if (t.GetComponent<Image> () || t.name.EndsWith ("(Clone)"))
+			if ((t.GetComponent<Image> ()?.enabled ?? false) || t.name.EndsWith ("(Clone)"))
 				shown += " " + t.name;
 		Say (shown);
 		GameObject goat = GameObject.FindWithTag ("Player") ?? GameObject.FindWithTag ("MenuPlayers");

@@ -125,7 +125,7 @@ public class MenuTests
 	public void Settings ()
 	{
 		Play.Menu ();
-		Play.Do ("open uGUIMenus/LevelSettings", "wait 0.1", "click SoundToggle BtnOnClick", "click MusicToggle BtnOnClick");
+		Play.Do ("open uGUIMenus/LevelSettings", "click SoundToggle BtnOnClick", "click MusicToggle BtnOnClick");
 		SoundManager s = SoundManager.Instance;
 		Assert.Equal (0, Saved ("isSound"));
 		Assert.Equal (0, Saved ("isMusic"));
@@ -142,10 +142,10 @@ public class MenuTests
 	public void RateUs ()
 	{
 		Play.Menu ();
-		Play.Do ("open uGUIMenus/RateUsConfirmation", "click RateUsConfirmation onBtnYes", "wait 0.1");
+		Play.Do ("open uGUIMenus/RateUsConfirmation", "click RateUsConfirmation onBtnYes", "click btn_Star4 onStarBtnClick 4");
 		Assert.Null (Play.Find ("RateUsConfirmation"));
-		Assert.NotNull (Play.Find ("LevelRateUs"));
-		string output = Play.Do ("click btn_Star4 onStarBtnClick 4", "wait 1.1");
+		Assert.Equal (4, Play.Find ("StarsPanel").GetComponentsInChildren<Image> ().Count (i => i.enabled));
+		string output = Play.Do ("wait 1.1");
 		Assert.Contains ("OpenURL market://details?id=", output);
 		Assert.Null (Play.Find ("LevelRateUs"));
 		Assert.Equal (1, Saved ("isRatesUS"));

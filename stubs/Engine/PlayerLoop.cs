@@ -78,12 +78,7 @@ namespace UnityEngine.SceneManagement
 			Time.deltaTime = seconds * Time.timeScale;
 			now += Time.deltaTime;
 			Time.time = (float)now;
-			foreach (var b in All<MonoBehaviour>())
-				if (On(b) && b.awoken && !b.started)
-				{
-					b.started = true;
-					Send(b, "Start");
-				}
+			Begin();
 			Each("FixedUpdate");
 			Physics.Simulate(Time.deltaTime);
 			Each("Update");
@@ -103,6 +98,17 @@ namespace UnityEngine.SceneManagement
 				late.Remove(l);
 				Guard(l.act, l.act.Method.DeclaringType?.Name + "." + l.act.Method.Name);
 			}
+		}
+
+		/// <summary>Start on the woken, enabled behaviours of active objects that have not started yet.</summary>
+		public static void Begin()
+		{
+			foreach (var b in All<MonoBehaviour>())
+				if (On(b) && b.awoken && !b.started)
+				{
+					b.started = true;
+					Send(b, "Start");
+				}
 		}
 
 		static bool On(MonoBehaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
