@@ -243,7 +243,6 @@ public static class Scenes
 		Add<GameOverManager> (man);
 		LevelsDevelopment ld = Add<LevelsDevelopment> (man);
 		LevelsPreview lp = Add<LevelsPreview> (man);
-		lp.previewTarget = gt;
 		lp.previewCanvas = Make ("PreviewCanvas");
 		Add<PreviewCanvas> (lp.previewCanvas).descriptiontext = UiText ("descriptiontext", lp.previewCanvas.transform);
 		Btn ("btn_Skip", lp.previewCanvas.transform);

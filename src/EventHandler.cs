@@ -311,7 +311,7 @@ public class EventHandler : SingeltonBase<EventHandler>
 					xpText.text = (xpRewardAmount + " XP's").ToString ();
 					StartCoroutine (XpBarFilling ());
 				} else {
-					xpRewardAmount += UnityEngine.Random.Range (rewardAmount / 2, rewardAmount / 4);
+					xpRewardAmount += UnityEngine.Random.Range (rewardAmount / 4, rewardAmount / 2);
 					xpText.text = (xpRewardAmount + " XP's").ToString ();
 				}
 			}
@@ -355,9 +355,11 @@ public class EventHandler : SingeltonBase<EventHandler>
         else
         {
             // While a count-up runs, the saved total already equals the old target. The new target
-            // adds this reward on top, and the running loop reads targetScore each pass, so it
-            // keeps counting to the new value.
+            // adds this reward on top and is saved at once, and the running loop reads targetScore
+            // each pass, so it keeps counting to the new value.
             targetScore = UserPrefs.totalScore + xpRewardAmount;
+            UserPrefs.totalScore = targetScore;
+            UserPrefs.Save();
         }
     }
 

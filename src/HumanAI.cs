@@ -72,6 +72,7 @@ public class HumanAI : MonoBehaviour {
             {
                 agent.speed = idleSpeed;
                 animator.SetBool(Idle, true);
+                animator.SetBool(Run, false);
                 // Idle marks the pedestrian busy, which stops Update from choosing new points
                 // until Walk or Run clears the flag.
                 isBusy = true;
@@ -80,6 +81,7 @@ public class HumanAI : MonoBehaviour {
             {
                 agent.speed = walkSpeed;
                 animator.SetBool(Walk, true);
+                animator.SetBool(Run, false);
                 isBusy = false;
             }
             else if (currentAnimation.Equals(HumanAIAnimationType.Run))

@@ -47,9 +47,14 @@ public class LevelsPreview : SingeltonBase<LevelsPreview>
     }
     void StartPreview()
     {
-        isPreviewStarted = true;
+        // Levels whose type names no target, or with none near the preview point, leave the
+        // camera with the goat.
+        isPreviewStarted = previewTarget != null;
         SingletonForScripts<Refrences>.Instance.ShowHudAndControls(false, 0f);
-        SetCameraAndTarget();
+        if (isPreviewStarted)
+        {
+            SetCameraAndTarget();
+        }
     }
     void SetCameraAndTarget()
     {

@@ -42,7 +42,7 @@ public class PreviewCanvas : MonoBehaviour {
 		Images = GetComponentsInChildren<Image>();
 		Text = GetComponentsInChildren<Text>();
 
-		if (SingletonForScripts<Refrences>.Instance.CareerMode && Variables.currentModeType == default(Variables.ModeType))	{
+		if (SingletonForScripts<Refrences>.Instance.CareerMode || Variables.currentModeType == Variables.ModeType.FREEMODE)	{
 			if (Variables.currentModeType == Variables.ModeType.CAREERMODE)	{
 				// Invoke finds the method by name, so renaming TypeDesciption silently stops the
 				// typing.

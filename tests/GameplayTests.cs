@@ -100,6 +100,15 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void XpRewardDuringCountUp ()
+	{
+		// The second reward's bar ends while the first reward still counts up.
+		Play.Gameplay (Mode.FREEMODE);
+		Play.Do ("click Hud XpBarReward 200", "click Hud XpBarReward 200", "wait 4", "click Hud XpBarReward 10", "wait 14");
+		Assert.Equal (Text ("scoreText"), PlayerPrefs.GetInt ("totalScore").ToString ());
+	}
+
+	[Fact]
 	public void DriveCar ()
 	{
 		Play.Gameplay (Mode.FREEMODE);
@@ -334,6 +343,19 @@ public class GameplayTests
 		Assert.True (r.pointsBarForeground.fillAmount > 0.99f);
 	}
 
+	[Fact]
+	public void PreviewWithoutTarget ()
+	{
+		// PropsDestruction looks for no preview target: the camera stays with the goat.
+		Play.Gameplay (Mode.CAREERMODE, 7, Level.PropsDestruction);
+		Refrences r = Hud.GetComponent<Refrences> ();
+		Assert.DoesNotContain ("Exception", Play.Do ("wait 1.5"));
+		Assert.False (r.joystick.enabled);
+		Assert.True (Camera.main.transform.position == new Vector3 (0f, 5f, -10f));
+		Play.Do ("click PreviewCanvas SkipButton", "wait 1.1");
+		Assert.True (r.joystick.enabled);
+	}
+
 	[Theory]
 	[InlineData ("joystick 1 1;wait 1.6;joystick -1 -1;wait 1", "Fuel_Machine", "10/25", "simple_Explosion", true)]
 	[InlineData ("joystick 1 -1;wait 1.6;joystick -1 1;wait 1", "FireHydrant", "5/25", "sparksEffect", true)]
@@ -381,6 +403,7 @@ public class GameplayTests
 		Assert.Equal (5f, agent.speed);
 		Walk ("0 -1", "2");
 		Assert.Equal (1f, agent.speed);
+		Assert.False (Play.Get<Animator> ("MaleSimple").GetBool ("Run"));
 		Walk ("-1 0", "2");
 		HitPedestrian ("2.5");
 		Assert.Null (Play.Find ("MaleSimple"));
