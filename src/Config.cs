@@ -36,9 +36,8 @@ public class Config : MonoBehaviour
 
 
 	public void UpdateScore(){
-		// The total score is cast to long for ReportScore. On success, the leaderboard UI is
-		// shown.
-		Social.ReportScore((long)UserPrefs.totalScore, "LEADERBOARD_ID_PLACEHOLDER", (bool success) => 
+		// The total score is reported; on success, the leaderboard UI is shown.
+		Social.ReportScore(UserPrefs.totalScore, "LEADERBOARD_ID_PLACEHOLDER", (bool success) => 
 		                   { if (success) {  
 								ShowLeaderBoard(); 
 							} else { Debug.Log("Error in Updating score"); } 

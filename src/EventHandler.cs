@@ -308,11 +308,11 @@ public class EventHandler : SingeltonBase<EventHandler>
 					xpRewardAmount = UnityEngine.Random.Range (rewardAmount, rewardAmount * 2);
 					xpText.fontSize = 35;
 					xpText.CrossFadeAlpha (1f, 0f, true);
-					xpText.text = (xpRewardAmount + " XP's").ToString ();
+					xpText.text = xpRewardAmount + " XP's";
 					StartCoroutine (XpBarFilling ());
 				} else {
 					xpRewardAmount += UnityEngine.Random.Range (rewardAmount / 4, rewardAmount / 2);
-					xpText.text = (xpRewardAmount + " XP's").ToString ();
+					xpText.text = xpRewardAmount + " XP's";
 				}
 			}
 		}
@@ -365,7 +365,7 @@ public class EventHandler : SingeltonBase<EventHandler>
 
     IEnumerator ScoreUpdationCoroutine()
     {
-        int temp = (int)UserPrefs.totalScore;
+        int temp = UserPrefs.totalScore;
         // The total is saved as the target before the count-up starts, so leaving mid-animation
         // keeps the full score. For example, total 100 and reward 20 save 120 at once, and the
         // text then counts 100 to 120 one point per 0.01 s.
@@ -757,10 +757,8 @@ public class EventHandler : SingeltonBase<EventHandler>
 	{
 		// SoftJointLimit is a struct, so each limit is copied, changed and assigned back. Zero
 		// limits lock twist and swing, and projection keeps the two bodies together.
-		SoftJointLimit temp;
-		// Set joint limits to zero   
-		temp = new SoftJointLimit ();
-		temp = joint.lowTwistLimit;
+		// Set joint limits to zero
+		SoftJointLimit temp = joint.lowTwistLimit;
 		temp.limit = 0;
 		joint.lowTwistLimit = temp;
 

@@ -94,15 +94,13 @@ public class LevelSettingsListener : MonoBehaviour {
         if (UserPrefs.isSound)
         {
             UserPrefs.isSound = false;
-            Sprite temp = references.GetSprite("sound-off");
-            btnSound.GetComponent<Image>().sprite = temp;
+            btnSound.GetComponent<Image>().sprite = references.GetSprite("sound-off");
             SoundManager.Instance.MuteSound();
         }
         else
         {
             UserPrefs.isSound = true;
-            Sprite temp = references.GetSprite("sound-on");
-            btnSound.GetComponent<Image>().sprite = temp;
+            btnSound.GetComponent<Image>().sprite = references.GetSprite("sound-on");
             SoundManager.Instance.UnMuteSound();
         }
         UserPrefs.Save();

@@ -150,10 +150,9 @@ public class Refrences : SingletonForScripts<Refrences>
 
 	private void EnableJoystick(bool value)
 	{
-		GUITexture[] joystickTextures = JoystickTextures;
-		foreach (GUITexture gUITexture in joystickTextures)
+		foreach (GUITexture joystickTexture in JoystickTextures)
 		{
-			gUITexture.enabled = value;
+			joystickTexture.enabled = value;
 		}
 		joystick.enabled = value;
 	}
@@ -207,7 +206,7 @@ public class Refrences : SingletonForScripts<Refrences>
 		targetCountText.text = Variables.currentMissionCount + "/" + targetCount;
 		// The ratio can pass 1 once the count exceeds the target; Image.fillAmount clamps it, and
 		// the text below caps at target/target.
-		PointsBarFillAmountvalue = (float)Variables.currentMissionCount / (float)targetCount;
+		PointsBarFillAmountvalue = (float)Variables.currentMissionCount / targetCount;
 		if (Variables.currentMissionCount > targetCount)
 		{
 			targetCountText.text = targetCount + "/" + targetCount;
@@ -224,11 +223,10 @@ public class Refrences : SingletonForScripts<Refrences>
 			if (Variables.currentMissionCount >= targetCount && !Variables.isLevelComplete)
 			{
 				AnimationPlayCheck = true;
-				if ((bool)SingeltonBase<EventHandler>.Instance.carToDrive)
+				if (SingeltonBase<EventHandler>.Instance.carToDrive)
 				{
-					Rigidbody component = SingeltonBase<EventHandler>.Instance.carToDrive.GetComponent<Rigidbody>();
 					// High drag brings the driven car almost to a stop before the camera spin.
-					component.drag = 100f;
+					SingeltonBase<EventHandler>.Instance.carToDrive.GetComponent<Rigidbody>().drag = 100f;
 				}
 				SingeltonBase<EventHandler>.Instance.carExitButton.SetActive(false);
 				playerBody.x = 0f;
@@ -247,10 +245,9 @@ public class Refrences : SingletonForScripts<Refrences>
 	public void LevelCompleteKillerModeCheckUp()
 	{
 		ShowTargetsCount();
-		if ((bool)SingeltonBase<EventHandler>.Instance.carToDrive)
+		if (SingeltonBase<EventHandler>.Instance.carToDrive)
 		{
-			Rigidbody component = SingeltonBase<EventHandler>.Instance.carToDrive.GetComponent<Rigidbody>();
-			component.drag = 100f;
+			SingeltonBase<EventHandler>.Instance.carToDrive.GetComponent<Rigidbody>().drag = 100f;
 		}
 		SingeltonBase<EventHandler>.Instance.carExitButton.SetActive(false);
 		playerBody.x = 0f;
@@ -300,7 +297,7 @@ public class Refrences : SingletonForScripts<Refrences>
 	{
 		// Respawns a fresh copy 61 s after the hit; the copy is not kept.
 		yield return new WaitForSeconds(61f);
-		GameObject gameObject = Object.Instantiate(objectToInstantiate, position, rotation) as GameObject;
+		Instantiate(objectToInstantiate, position, rotation);
 	}
 
 	public void DestroyObjectTextAndAnimation(string line)

@@ -38,7 +38,7 @@ public class SelectionMenuButtonHandler : MonoBehaviour
 			{
 				UserPrefs.playerID = 0;
 			}
-			if ((bool)GameObject.FindGameObjectWithTag("LevelThankyou"))
+			if (GameObject.FindGameObjectWithTag("LevelThankyou"))
 			{
 				Object.Destroy(GameObject.FindGameObjectWithTag("LevelThankyou"));
 			}
