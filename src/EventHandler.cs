@@ -284,11 +284,11 @@ public class EventHandler : SingeltonBase<EventHandler>
     {
         TargetsLeftText.text = string.Empty;
     }
+	int Counter;
 	/// <summary>
 	/// Awards XP and animates the XP bar.
 	/// </summary>
 	/// <param name="rewardAmount">Reward amount.</param>
-	int Counter;
 	public void XpBarReward (int rewardAmount)
 	{
 		Counter++;
@@ -305,13 +305,13 @@ public class EventHandler : SingeltonBase<EventHandler>
 					isXpBarAwarded = true;
 					// The integer Random.Range excludes its upper bound, so a reward of 10 gives
 					// 10 to 19, and a reward of 0 gives 0.
-					xpRewardAmount = UnityEngine.Random.Range (rewardAmount, rewardAmount * 2);
+					xpRewardAmount = Random.Range (rewardAmount, rewardAmount * 2);
 					xpText.fontSize = 35;
 					xpText.CrossFadeAlpha (1f, 0f, true);
 					xpText.text = xpRewardAmount + " XP's";
 					StartCoroutine (XpBarFilling ());
 				} else {
-					xpRewardAmount += UnityEngine.Random.Range (rewardAmount / 4, rewardAmount / 2);
+					xpRewardAmount += Random.Range (rewardAmount / 4, rewardAmount / 2);
 					xpText.text = xpRewardAmount + " XP's";
 				}
 			}
@@ -365,17 +365,17 @@ public class EventHandler : SingeltonBase<EventHandler>
 
     IEnumerator ScoreUpdationCoroutine()
     {
-        int temp = UserPrefs.totalScore;
+        int shownScore = UserPrefs.totalScore;
         // The total is saved as the target before the count-up starts, so leaving mid-animation
         // keeps the full score. For example, total 100 and reward 20 save 120 at once, and the
         // text then counts 100 to 120 one point per 0.01 s.
         UserPrefs.totalScore = targetScore;
         UserPrefs.Save();
-        while (temp < targetScore)
+        while (shownScore < targetScore)
         {
             yield return new WaitForSeconds(0.01f);
-            temp++;
-            scoreText.text = string.Empty + temp;
+            shownScore++;
+            scoreText.text = string.Empty + shownScore;
         }
         isUpdatingScore = false;
     }
@@ -435,7 +435,7 @@ public class EventHandler : SingeltonBase<EventHandler>
 			DrivingTractor = true;
 			player.transform.localPosition = new Vector3 (0f, 1.76f, -0.113f);
 		}
-		player.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+		player.transform.localRotation = Quaternion.identity;
 	}
 
 	public void CarDriveExitCarButtonPress ()
@@ -458,7 +458,7 @@ public class EventHandler : SingeltonBase<EventHandler>
 		player.transform.parent = null;
 		// The 5-unit offset is along world -z after unparenting, not relative to the car's facing.
 		player.transform.position += new Vector3 (0, 0, -5f);
-		player.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+		player.transform.localRotation = Quaternion.identity;
 		player.GetComponent<FS_ShadowSimple> ().enabled = true;
 		playerRigidbody.isKinematic = false;
 		player.GetComponent<BoxCollider> ().enabled = true;
@@ -600,7 +600,7 @@ public class EventHandler : SingeltonBase<EventHandler>
 	{
 		// The integer range 0 to 6 matches the seven cases. Gifts 3 to 6 unlock texture slots 1 to
 		// 4.
-		randomNumber = UnityEngine.Random.Range (0, 7);
+		randomNumber = Random.Range (0, 7);
 		switch (randomNumber) {
 		case 0:
 			Variables.currentGift = 0;
@@ -782,9 +782,9 @@ public class EventHandler : SingeltonBase<EventHandler>
 		// OverlapSphere results are not sorted by distance, so this is the first ragdoll found
 		// within 5 units, not the nearest.
 		overlapSphereColliders = Physics.OverlapSphere (player.transform.position, 5f);
-		foreach (Collider sphere in overlapSphereColliders) {
-			if (sphere.CompareTag ("Ragdoll")) {
-				return sphere.GetComponent<Rigidbody> ();
+		foreach (Collider col in overlapSphereColliders) {
+			if (col.CompareTag ("Ragdoll")) {
+				return col.GetComponent<Rigidbody> ();
 			}
 		}
 		return null;
@@ -909,9 +909,9 @@ public class EventHandler : SingeltonBase<EventHandler>
 	void OverLapSphere (string tag)
 	{
 		Collider[] overlapSphereColliders = Physics.OverlapSphere (player.transform.position, 10f);
-		foreach (Collider colliders in overlapSphereColliders) {
-			if (colliders.CompareTag (tag)) {
-				colliders.gameObject.SetActive (false);
+		foreach (Collider col in overlapSphereColliders) {
+			if (col.CompareTag (tag)) {
+				col.gameObject.SetActive (false);
 				// Only the first matching pickup within 10 units is hidden.
 				break;
 			}
@@ -923,24 +923,24 @@ public class EventHandler : SingeltonBase<EventHandler>
 		// Each collider within 10 units gets the handler for its tag. Untagged colliders are
 		// ignored.
 		Collider[] overlapSphereColliders = Physics.OverlapSphere (player.transform.position, 10f);
-		foreach (Collider colliders in overlapSphereColliders) {
-			if (colliders.CompareTag ("MovingCar")) {
-				goatFaceTrigger.MovingCarTriggerEnter (colliders);
-			} else if (colliders.CompareTag ("Car")) {
-				goatFaceTrigger.StaticCarTriggerEnter (colliders);
-			} else if (colliders.CompareTag ("HumanAI")) {
+		foreach (Collider col in overlapSphereColliders) {
+			if (col.CompareTag ("MovingCar")) {
+				goatFaceTrigger.MovingCarTriggerEnter (col);
+			} else if (col.CompareTag ("Car")) {
+				goatFaceTrigger.StaticCarTriggerEnter (col);
+			} else if (col.CompareTag ("HumanAI")) {
 				// HumanToggle is looked up on the collider or its ancestors.
-				colliders.GetComponentInParent<HumanToggle> ().Toggle ();
-			} else if (colliders.CompareTag ("Train")) {
-				goatFaceTrigger.TrainTriggerEnter (colliders);
-			} else if (colliders.CompareTag ("Fuel_Machine")) {
-				playerController.FuelMachinecollisionEnter (colliders, colliders.transform.rotation, colliders.transform.position);
-			} else if (colliders.CompareTag ("FireHydrant")) {
-				playerController.FireHrdentcollisionEnter (colliders, colliders.transform.rotation, colliders.transform.position);
-			} else if (colliders.CompareTag ("Container")) {
-				playerController.ContainerCollisionEnter (colliders, colliders.transform.rotation, colliders.transform.position);
-			} else if (colliders.CompareTag ("Fence")) {
-				playerController.FenceCollisionEnter (colliders, colliders.transform.rotation, colliders.transform.position);
+				col.GetComponentInParent<HumanToggle> ().Toggle ();
+			} else if (col.CompareTag ("Train")) {
+				goatFaceTrigger.TrainTriggerEnter (col);
+			} else if (col.CompareTag ("Fuel_Machine")) {
+				playerController.FuelMachinecollisionEnter (col, col.transform.rotation, col.transform.position);
+			} else if (col.CompareTag ("FireHydrant")) {
+				playerController.FireHrdentcollisionEnter (col, col.transform.rotation, col.transform.position);
+			} else if (col.CompareTag ("Container")) {
+				playerController.ContainerCollisionEnter (col, col.transform.rotation, col.transform.position);
+			} else if (col.CompareTag ("Fence")) {
+				playerController.FenceCollisionEnter (col, col.transform.rotation, col.transform.position);
 			}
 		}
 	}

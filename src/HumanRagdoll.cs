@@ -11,7 +11,7 @@ public class HumanRagdoll : MonoBehaviour {
         player = GameObject.FindWithTag("Player").transform;
         // The body must be non-kinematic first, or the impulse has no effect.
         root.isKinematic= false;
-        root.AddForce((player).transform.forward*15, ForceMode.Impulse);
+        root.AddForce(player.forward*15, ForceMode.Impulse);
         // Unparented so the ragdoll stops following its former parent.
         transform.parent = null;
     }

@@ -369,10 +369,10 @@ public class Refrences : SingletonForScripts<Refrences>
 		// Reading .material gives this renderer its own material instance.
 		collide.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
 		collide.transform.rotation = Quaternion.identity;
-		CarControllerCartoon component = collide.gameObject.GetComponent<CarControllerCartoon>();
-		component.pathIndex = component.saveStartIndex;
-		component.transform.position = component.path[component.pathIndex].position;
-		component.enabled = true;
+		CarControllerCartoon car = collide.gameObject.GetComponent<CarControllerCartoon>();
+		car.pathIndex = car.saveStartIndex;
+		car.transform.position = car.path[car.pathIndex].position;
+		car.enabled = true;
 	}
 
 	public IEnumerator RepositioningMovingCars(Collider collide)
@@ -381,10 +381,10 @@ public class Refrences : SingletonForScripts<Refrences>
 		collide.gameObject.tag = "MovingCar";
 		collide.gameObject.GetComponent<MeshRenderer>().material.color = Color.white;
 		collide.transform.rotation = Quaternion.identity;
-		CarControllerCartoon component = collide.gameObject.GetComponent<CarControllerCartoon>();
-		component.pathIndex = component.saveStartIndex;
-		component.transform.position = component.path[component.pathIndex].position;
-		component.enabled = true;
+		CarControllerCartoon car = collide.gameObject.GetComponent<CarControllerCartoon>();
+		car.pathIndex = car.saveStartIndex;
+		car.transform.position = car.path[car.pathIndex].position;
+		car.enabled = true;
 		// Only this overload also clears isDead.
 		collide.gameObject.GetComponent<CarControllerCartoon>().isDead = false;
 	}

@@ -82,10 +82,10 @@ public class SelectionMenuButtonHandler : MonoBehaviour
 
 	private void ButtonBackInvoke()
 	{
-		GameObject gameObject = GameObject.FindWithTag("BuyPopup");
-		if (gameObject != null)
+		GameObject buyPopup = GameObject.FindWithTag("BuyPopup");
+		if (buyPopup != null)
 		{
-			Object.Destroy(gameObject);
+			Object.Destroy(buyPopup);
 		}
 		UserPrefs.Save();
 		// Mode types other than these two save but switch no menu.
