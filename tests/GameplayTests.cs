@@ -6,7 +6,7 @@ using Mode = Variables.ModeType;
 using Level = Variables.LevelType;
 
 /// <summary>
-/// Jobs 1 to 13 (the gameplay scene), then the rules they rest on: the level target and
+/// The gameplay scene, then the rules it rests on: the level target and
 /// points bar, the gift selection and the tutorial chain.
 /// </summary>
 public class GameplayTests
@@ -238,7 +238,7 @@ public class GameplayTests
 		Assert.Equal ("DeadCar", Play.Find ("Car").tag);
 		Assert.Equal ("DeadTrain", Play.Find ("Train").tag);
 		Assert.Equal ("Fence", Play.Find ("Fence").tag);
-		// Job 13: entering the locomotion state clears the blast's hit trigger.
+		// Entering the locomotion state clears the blast's hit trigger.
 		Animator a = Play.Get<Animator> ("Goat");
 		Assert.True (a.GetBool ("RollUpHit"));
 		Play.Do ("wait 1.5");

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 14 to 22 (menu scene and popups), then the rules they rest on.
+/// The menu scene and popups, then the rules they rest on.
 /// </summary>
 public class MenuTests
 {
@@ -23,7 +23,6 @@ public class MenuTests
 		Assert.NotNull (Play.Find ("LevelComplete(Clone)"));
 	}
 
-	// Job 14
 	[Fact]
 	public void Background ()
 	{
@@ -44,7 +43,6 @@ public class MenuTests
 		Assert.True (Vector3.Dot (cam.forward, (goat.position - cam.position).normalized) > 0.99f);
 	}
 
-	// Job 15
 	[Fact]
 	public void Skins ()
 	{
@@ -65,7 +63,7 @@ public class MenuTests
 		Assert.False (UserPrefs.playerTextures [3]);
 	}
 
-	// Job 16: free coins, unlock-all answered unpaid, play with a locked player.
+	// Free coins, unlock-all answered unpaid, play with a locked player.
 	[Fact]
 	public void Selection ()
 	{
@@ -85,7 +83,7 @@ public class MenuTests
 		Assert.Null (Play.Find ("PlayerSelection"));
 	}
 
-	// Job 16: back goes to the screen the mode came from, after saving.
+	// Back goes to the screen the mode came from, after saving.
 	[Theory]
 	[InlineData (Variables.ModeType.CAREERMODE, "LevelSelection")]
 	[InlineData (Variables.ModeType.FREEMODE, "ModeSelection")]
@@ -100,7 +98,7 @@ public class MenuTests
 		Assert.Equal (7, Saved ("totalCoins"));
 	}
 
-	// Job 17: too few coins opens no confirmation; free coins cover the price.
+	// Too few coins opens no confirmation; free coins cover the price.
 	[Fact]
 	public void Buy ()
 	{
@@ -120,7 +118,6 @@ public class MenuTests
 		Assert.NotNull (Play.Find ("purchaseEffect"));
 	}
 
-	// Job 18
 	[Fact]
 	public void Settings ()
 	{
@@ -137,7 +134,7 @@ public class MenuTests
 		Assert.NotNull (Play.Find ("MainMenu(Clone)"));
 	}
 
-	// Job 19: prompt yes, then 4 stars open the store page.
+	// Prompt yes, then 4 stars open the store page.
 	[Fact]
 	public void RateUs ()
 	{
@@ -152,7 +149,7 @@ public class MenuTests
 		LevelComplete ();
 	}
 
-	// Job 20 and ads off: the ads image shows unless ads are off.
+	// The ads image shows unless ads are off.
 	[Theory]
 	[InlineData (false)]
 	[InlineData (true)]
@@ -166,7 +163,6 @@ public class MenuTests
 		Assert.Equal (!adsOff, Play.Get<Image> ("AdsImage").enabled);
 	}
 
-	// Job 21
 	[Fact]
 	public void Leaderboard ()
 	{
@@ -179,7 +175,7 @@ public class MenuTests
 		Assert.Contains ("PlayGames: leaderboard LEADERBOARD_ID_PLACEHOLDER: Player 1234", output);
 	}
 
-	// Job 22: a new run reads the saved file back.
+	// A new run reads the saved file back.
 	[Fact]
 	public void Progress ()
 	{
