@@ -386,6 +386,6 @@ public class Refrences : SingletonForScripts<Refrences>
 		car.transform.position = car.path[car.pathIndex].position;
 		car.enabled = true;
 		// Only this overload also clears isDead.
-		collide.gameObject.GetComponent<CarControllerCartoon>().isDead = false;
+		car.isDead = false;
 	}
 }
